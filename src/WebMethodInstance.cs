@@ -203,11 +203,11 @@ namespace TelriVik.Program
 			String[] strRes, strURL, strDLType, strRipVarsion, strDepend, strVersion;
 			String strErr = null;
 			String strWork = null;
-			String strDepend1 = null;
-			String strDepend2 = null;
-			String strRipVarsion1 = null;
-			String strRipVarsion2 = null;
+			String strURL1 = null;
 			String strDLType1 = null;
+			String strRipVarsion1 = null;
+			String strDepend1 = null;
+			String strVersion1 = null;
 			MiwsException mwsExcpt = new MiwsException(this._DeviceUUID + MsgResZenravikWebAccess.MSG_ID_STEP_DOWNLOAD_INFO);
 
 			try
@@ -294,13 +294,13 @@ namespace TelriVik.Program
 								break;
 							}
 
-							if (!CodeCtrl.DecryNW2Param(strURL[ii], ref strDepend1))
+							if (!CodeCtrl.DecryNW2Param(strURL[ii], ref strURL1))
 							{
 								retErr = true;
 								break;
 							}
 
-							if (!CodeCtrl.DecryNW2Param(strDLType[ii], ref strDepend2))
+							if (!CodeCtrl.DecryNW2Param(strDLType[ii], ref strDLType1))
 							{
 								retErr = true;
 								break;
@@ -312,13 +312,13 @@ namespace TelriVik.Program
 								break;
 							}
 
-							if (!CodeCtrl.DecryNW2Param(strDepend[ii], ref strRipVarsion2))
+							if (!CodeCtrl.DecryNW2Param(strDepend[ii], ref strDepend1))
 							{
 								retErr = true;
 								break;
 							}
 
-							if (!CodeCtrl.DecryNW2Param(strVersion[ii], ref strDLType1))
+							if (!CodeCtrl.DecryNW2Param(strVersion[ii], ref strVersion1))
 							{
 								retErr = true;
 								break;
@@ -327,7 +327,7 @@ namespace TelriVik.Program
 							// Entries are stored as each index decodes, so on a later decode
 							// failure earlier entries have already been added; the reset below
 							// discards them.
-							ActionInfoProgram.Instance.SetDownloadInfo(strWork, strDepend1, strDepend2, strRipVarsion1, strRipVarsion2, strDLType1);
+							ActionInfoProgram.Instance.SetDownloadInfo(strWork, strURL1, strDLType1, strRipVarsion1, strDepend1, strVersion1);
 						}
 
 						// The first field that fails to decode stops the loop, and the whole list
