@@ -50,9 +50,9 @@ namespace TelriVikCom.Initialize
 		}
 
 		/// <summary>
-		/// プロキシ設定（XmlParamProxy）
+		/// プロキシ設定
 		/// </summary>
-		public object ParamProxyInstance
+		public XmlParamProxy ParamProxyInstance
 		{
 			get { return this._ParamProxy; }
 		}

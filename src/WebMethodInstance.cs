@@ -459,12 +459,12 @@ namespace TelriVik.Program
 				TelriVik.Program.miws.miws miws = new TelriVik.Program.miws.miws();
 
 				// プロキシ設定の取得
-				XmlParamProxy xmlParam = (XmlParamProxy)InitData.Instance.ParamProxyInstance;
+				XmlParamProxy xmlParam = InitData.Instance.ParamProxyInstance;
 				if (xmlParam.propUse)
 				{
 					// With proxy use switched on, a null proxy is an error, not a fallback to a
 					// direct connection.
-					Proxy = (System.Net.WebProxy)xmlParam.GetProxyInfo();
+					Proxy = xmlParam.GetProxyInfo();
 					if (Proxy == null)
 					{
 						mwsExcpt.SetParameter(MiwsException.OUT_MODE_ERROUT, MsgResZenravikWebAccess.MSG_ID_OUT_MIWS_ERR);

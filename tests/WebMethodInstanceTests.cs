@@ -41,7 +41,7 @@ namespace TelriVik.Tests
 		[Fact]
 		public void ProxyUseWithoutAddressFailsBeforeAnyCall()
 		{
-			XmlParamProxy proxy = (XmlParamProxy)InitData.Instance.ParamProxyInstance;
+			XmlParamProxy proxy = InitData.Instance.ParamProxyInstance;
 			proxy.propUse = true;
 			proxy.propAddress = "";
 			try
